@@ -379,21 +379,21 @@ public class Car : MonoBehaviour
         }
         else if (gameObject.name == "MonsterCar1")
         {
-            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("MonsterCar1Color")];
+            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("Car4Color")];
             rimMat.mainTexture = CarRimOptionList[PlayerPrefs.GetInt("Car4Rim")];
 
 
         }
         else if (gameObject.name == "MonsterCar2")
         {
-            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("MonsterCar2Color")];
+            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("Car5Color")];
             rimMat.mainTexture = CarRimOptionList[PlayerPrefs.GetInt("Car5Rim")];
 
 
         }
         else if (gameObject.name == "MonsterCar3")
         {
-            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("MonsterCar3Color")];
+            carMat.mainTexture = CarColorOptionList[PlayerPrefs.GetInt("Car6Color")];
             rimMat.mainTexture = CarRimOptionList[PlayerPrefs.GetInt("Car6Rim")];
         }
 
