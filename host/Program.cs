@@ -56,11 +56,13 @@ public static class Program
 	{
 		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ()) {
 			MethodInfo m = b.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public);
-			if (m == null || m.GetParameters ().Length != (arg == null ? 0 : 1)) continue;
+			if (m == null || m.GetParameters ().Length > 1) continue;
 			object[] args = null;
-			if (arg != null) {
+			if (m.GetParameters ().Length == 1) {
+				// A button passes the argument it is wired with; none given, the type's default.
 				Type type = m.GetParameters () [0].ParameterType;
-				args = new[] { type == typeof (GameObject) ? Engine.Objects.FirstOrDefault (g => g.name == arg) : Convert.ChangeType (arg, type, CultureInfo.InvariantCulture) };
+				args = new[] { arg == null ? (type.IsValueType ? Activator.CreateInstance (type) : null)
+					: type == typeof (GameObject) ? Engine.Objects.FirstOrDefault (g => g.name == arg) : Convert.ChangeType (arg, type, CultureInfo.InvariantCulture) };
 			}
 			m.Invoke (b, BindingFlags.DoNotWrapExceptions, null, args, null);
 			return "> " + b.GetType ().Name + "." + method + (arg == null ? "" : " " + arg);

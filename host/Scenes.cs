@@ -97,8 +97,8 @@ public static class Scenes
 		Set (menu, "carBackImage", back.transform);
 		Set (menu, "carTransform", Enumerable.Range (0, 6).Select (i => {
 			var slot = Make ("CarSlot" + (i + 1), back.transform, i * 1100);
-			Paint (Make ("Body", slot.transform), carMaterials [i]);
-			Paint (Make ("Rims", slot.transform), rimMaterials [i]);
+			Paint (Make ("Body" + (i + 1), slot.transform), carMaterials [i]);
+			Paint (Make ("Rims" + (i + 1), slot.transform), rimMaterials [i]);
 			return slot.transform;
 		}).ToArray ());
 		Set (menu, "CarSliderMaxRange", -5500f);
