@@ -12,7 +12,7 @@ public static class Scenes
 {
 	public static readonly string[] CarNames = { "Car1", "Car2", "Car3", "MonsterCar1", "MonsterCar2", "MonsterCar3" };
 	public const int Levels = 22;
-	public const float RoadWidth = 12, FirstLoftLength = 60, EndlessLength = 80, ShortLength = 60, LongLength = 100, CircleLength = 40;
+	public const float RoadWidth = 16, FirstLoftLength = 60, EndlessLength = 80, ShortLength = 60, LongLength = 100, CircleLength = 40;
 
 	// Assets shared by every scene, as a project's materials and textures are.
 	static readonly Texture[][] paint = Textures ("Paint"), rims = Textures ("Rim");
@@ -174,15 +174,24 @@ public static class Scenes
 	}
 	static float MapX (int level) { return level % 2 == 0 ? -150 : 150; }
 
-	/// <summary>A road: a root holding the tagged box with Loft, its end and start markers.</summary>
+	/// <summary>A road: a root holding the tagged box with Loft, its end and start markers. A
+	/// turning road bends in four straight boxes, the first tagged, so that a car can follow it.</summary>
 	static GameObject Road (string name, float length, float turn, string tag, Material material)
 	{
 		var root = Make (name);
-		var road = Make (tag, root.transform, tag: tag);
-		Box (road, new Vector3 (0, -0.5f, length / 2), new Vector3 (RoadWidth, 1, length));
-		Paint (road, material);
-		road.AddComponent<Loft> ();
-		var end = Make ("EndPoint", root.transform, 0, 0, length);
+		int segments = turn == 0 ? 1 : 4;
+		Vector3 at = Vector3.zero;
+		for (int i = 0; i < segments; i++) {
+			var road = Make (i == 0 ? tag : "Bend" + i, root.transform, at.x, at.y, at.z, i == 0 ? tag : "Untagged");
+			road.transform.localRotation = Quaternion.Euler (0, turn * (i + 0.5f) / segments, 0);
+			Box (road, new Vector3 (0, -0.5f, length / segments / 2), new Vector3 (RoadWidth, 1, length / segments + 1));
+			if (i == 0) {
+				Paint (road, material);
+				road.AddComponent<Loft> ();
+			}
+			at += road.transform.localRotation * Vector3.forward * (length / segments);
+		}
+		var end = Make ("EndPoint", root.transform, at.x, at.y, at.z);
 		end.transform.localRotation = Quaternion.Euler (0, turn, 0);
 		Paint (end, material);
 		Paint (Make ("StartPointRenderOnly", root.transform), material);
@@ -209,8 +218,13 @@ public static class Scenes
 		GameObject[] endless = new[] { 0f, -20f, 20f }.Select (turn => {
 			var road = Road (turn == 0 ? "RoadStraight" : turn < 0 ? "RoadLeft" : "RoadRight", EndlessLength, turn, "road", roadMats [0]);
 			var coins = Make ("Coins", road.transform);
-			for (int i = 1; i <= 3; i++)
-				Coin ("Amethyst", Make ("Mesh", Make ("Amethyst" + i, coins.transform).transform).transform, EndlessLength * i / 4, "coinend", coinMats [0]);
+			Transform[] segments = road.GetComponentsInChildren<BoxCollider> ().Select (b => b.transform).ToArray ();
+			for (int i = 1; i <= 3; i++) {
+				// Over the road: the middle of a bend's segment, or a quarter of the way along.
+				Transform under = segments [segments.Length == 1 ? 0 : i];
+				var coin = Coin ("Amethyst", Make ("Mesh", Make ("Amethyst" + i, coins.transform).transform).transform, 0, "coinend", coinMats [0]);
+				coin.transform.position = under.position + under.rotation * new Vector3 (0, 1, segments.Length == 1 ? EndlessLength * i / 4 : EndlessLength / 8);
+			}
 			return Engine.Prefab (road);
 		}).ToArray ();
 

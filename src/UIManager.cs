@@ -12,7 +12,6 @@ public class UIManager : MonoBehaviour {
 	public GameObject handPanel;
 	public GameObject gameOverPanel;
 	public GameObject levelCompletePanel;
-	bool coinsAdded;
 
 	void Awake ()
 	{
@@ -55,13 +54,8 @@ public class UIManager : MonoBehaviour {
 		}
 	}
 
-	// A run ends once, so its coins go into TotalCoin once.
 	void AddRunCoins ()
 	{
-		if (coinsAdded) {
-			return;
-		}
-		coinsAdded = true;
 		PlayerPrefs.SetInt ("TotalCoin", PlayerPrefs.GetInt ("TotalCoin") + Car.cointake);
 	}
 }

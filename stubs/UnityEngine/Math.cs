@@ -159,6 +159,7 @@ namespace UnityEngine
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
+		public static float Repeat (float t, float length) { return t - (float)Math.Floor (t / length) * length; }
 	}
 
 	public static class Random
