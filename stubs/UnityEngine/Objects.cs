@@ -261,8 +261,6 @@ namespace UnityEngine
 			if (newParent) newParent.children.Add (this);
 			if (worldPositionStays) { position = p; rotation = r; }
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int index) { return children [index]; }
 		public Transform FindChild (string childName) { return children.FirstOrDefault (c => c.name == childName); }
 
 		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }

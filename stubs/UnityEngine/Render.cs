@@ -109,7 +109,6 @@ namespace UnityEngine
 		/// <summary>Not Unity: the clip last played, to read back.</summary>
 		public string lastPlayed;
 		public bool Play (string animation) { lastPlayed = animation; return true; }
-		public bool IsPlaying (string name) { return lastPlayed == name; }
 	}
 
 	public class AudioSource : Behaviour
