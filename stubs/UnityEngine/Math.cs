@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
 		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
-		public override string ToString () { return string.Format ("({0:0.00}, {1:0.00})", x, y); }
+		public override string ToString () { return string.Format ("({0:0.00;-0.00;0.00}, {1:0.00;-0.00;0.00})", x, y); }
 	}
 
 	public struct Vector3
@@ -47,7 +47,7 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
 		}
-		public override string ToString () { return string.Format ("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
+		public override string ToString () { return string.Format ("({0:0.00;-0.00;0.00}, {1:0.00;-0.00;0.00}, {2:0.00;-0.00;0.00})", x, y, z); }
 	}
 
 	public struct Quaternion
