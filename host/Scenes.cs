@@ -48,20 +48,13 @@ public static class Scenes
 		return g;
 	}
 	static Text Label (string name, Transform parent) { return UI (name, parent).AddComponent<Text> (); }
-	static T With<T> (GameObject g) where T : Component { return g.AddComponent<T> (); }
-	static MeshRenderer Paint (GameObject g, Material m)
-	{
-		var r = g.AddComponent<MeshRenderer> ();
-		r.material = m;
-		return r;
-	}
-	static BoxCollider Box (GameObject g, Vector3 center, Vector3 size, bool trigger = false)
+	static void Paint (GameObject g, Material m) { g.AddComponent<MeshRenderer> ().material = m; }
+	static void Box (GameObject g, Vector3 center, Vector3 size, bool trigger = false)
 	{
 		var b = g.AddComponent<BoxCollider> ();
 		b.center = center;
 		b.size = size;
 		b.isTrigger = trigger;
-		return b;
 	}
 	/// <summary>Fills a field as Unity's serializer would, public or [SerializeField].</summary>
 	static void Set (object target, string field, object value)
@@ -83,12 +76,12 @@ public static class Scenes
 
 		Transform canvas = UI ("Canvas", null).transform;
 		var menu = Make ("MainMenu").AddComponent<SplashScreen> ();
-		Set (menu, "MainMenuAnim", With<Animation> (UI ("MainPanel", canvas)));
+		Set (menu, "MainMenuAnim", UI ("MainPanel", canvas).AddComponent<Animation> ());
 		Transform upgrade = UI ("UpgradePanel", canvas).transform;
-		Set (menu, "UpgradeAnim", With<Animation> (upgrade.gameObject));
-		Set (menu, "PimpMycarAnim", With<Animation> (UI ("PimpMyCarPanel", canvas)));
+		Set (menu, "UpgradeAnim", upgrade.gameObject.AddComponent<Animation> ());
+		Set (menu, "PimpMycarAnim", UI ("PimpMyCarPanel", canvas).AddComponent<Animation> ());
 		Set (menu, "leaderBoardText", Label ("LeaderBoardText", canvas));
-		Set (menu, "SoundImage", With<Image> (UI ("SoundImage", canvas)));
+		Set (menu, "SoundImage", UI ("SoundImage", canvas).AddComponent<Image> ());
 		Set (menu, "soundOn", new Sprite { name = "SoundOn" });
 		Set (menu, "soundOff", new Sprite { name = "SoundOff" });
 		Set (menu, "completelevelalert", UI ("CompleteLevelAlert", canvas, false));
@@ -101,10 +94,9 @@ public static class Scenes
 			Paint (Make ("Rims" + (i + 1), slot.transform), rimMaterials [i]);
 			return slot.transform;
 		}).ToArray ());
-		Set (menu, "CarSliderMaxRange", -5500f);
 		Set (menu, "carSlideValue", 1100f);
 		Set (menu, "slideSpeed", 0.1f);
-		Set (menu, "LeftRightBT", new[] { With<Button> (UI ("LeftArrow", upgrade)), With<Button> (UI ("RightArrow", upgrade)) });
+		Set (menu, "LeftRightBT", new[] { UI ("LeftArrow", upgrade).AddComponent<Button> (), UI ("RightArrow", upgrade).AddComponent<Button> () });
 		Set (menu, "CarMaterial", carMaterials);
 		Set (menu, "CarRimMat", rimMaterials);
 		string[] textureFields = { "car1", "car2", "car3", "Monstercar1", "Monstercar2", "Monstercar3" };
@@ -116,8 +108,8 @@ public static class Scenes
 		Set (menu, "RimSlider", Enumerable.Range (1, 6).Select (i => UI ("RimSlider" + i, upgrade, false)).ToArray ());
 		Set (menu, "CarColorLock", Enumerable.Range (1, 4).Select (i => { var g = UI ("Lock" + i, upgrade); g.tag = "Lock"; return g; }).ToArray ());
 		Set (menu, "CarColorSelected", Enumerable.Range (1, 4).Select (i => { var g = UI ("Selected" + i, upgrade); g.tag = "Selected"; return g; }).ToArray ());
-		Set (menu, "ColorPickerImage", With<Image> (UI ("ColorPicker", upgrade)));
-		Set (menu, "WheelRimImage", With<Image> (UI ("WheelRimPicker", upgrade)));
+		Set (menu, "ColorPickerImage", UI ("ColorPicker", upgrade).AddComponent<Image> ());
+		Set (menu, "WheelRimImage", UI ("WheelRimPicker", upgrade).AddComponent<Image> ());
 		foreach (string alert in new[] { "InAppAlert", "NotEnoughAlert", "FirstUnlockAlert", "FirstUnlockColorAlert", "FirstUnlockRimAlert" })
 			Set (menu, alert, UI (alert, canvas, false));
 		Text coins = Label ("CoinText", canvas);
@@ -140,7 +132,7 @@ public static class Scenes
 	static void LevelMap ()
 	{
 		Transform canvas = UI ("Canvas", null).transform;
-		var map = With<Image> (UI ("Map", canvas));
+		var map = UI ("Map", canvas).AddComponent<Image> ();
 		map.rectTransform.anchoredPosition = new Vector2 (0, 1300);
 		var select = Make ("LevelSelect").AddComponent<SelectLevel> ();
 		select.DragImage = map;
@@ -250,7 +242,7 @@ public static class Scenes
 		ui.handPanel = UI ("HandPanel", canvas);
 		ui.gameOverPanel = UI ("GameOverPanel", canvas, false);
 		ui.levelCompletePanel = UI ("LevelCompletePanel", canvas, false);
-		var wrongWay = With<Image> (UI ("WrongWay", canvas));
+		var wrongWay = UI ("WrongWay", canvas).AddComponent<Image> ();
 		wrongWay.enabled = false;
 
 		var level = Make ("Level").AddComponent<Level> ();
