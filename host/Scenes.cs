@@ -72,10 +72,11 @@ public static class Scenes
 		foreach (string source in new[] { "music", "click", "coin", "PA", "skid" })
 			Set (sound, source, Make (source, sound.transform).AddComponent<AudioSource> ());
 		Make ("Add").AddComponent<myhezap> ();
-		Make ("GAv4").AddComponent<GoogleAnalyticsV4> ();
+		var analytics = Make ("GAv4").AddComponent<GoogleAnalyticsV4> ();
 
 		Transform canvas = UI ("Canvas", null).transform;
 		var menu = Make ("MainMenu").AddComponent<SplashScreen> ();
+		menu.googlea = analytics;
 		Set (menu, "MainMenuAnim", UI ("MainPanel", canvas).AddComponent<Animation> ());
 		Transform upgrade = UI ("UpgradePanel", canvas).transform;
 		Set (menu, "UpgradeAnim", upgrade.gameObject.AddComponent<Animation> ());
