@@ -50,11 +50,11 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType (Type type)
 		{
-			return Engine.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components).FirstOrDefault (type.IsInstanceOfType);
+			return Engine.Active<Component> ().FirstOrDefault (type.IsInstanceOfType);
 		}
 		public static T[] FindObjectsOfType<T> () where T : Object
 		{
-			return Engine.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToArray ();
+			return Engine.Active<T> ().ToArray ();
 		}
 	}
 

@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		static List<BoxCollider> Boxes ()
 		{
-			return Engine.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<BoxCollider> ()).Where (b => b.enabled).ToList ();
+			return Engine.Active<BoxCollider> ().Where (b => b.enabled).ToList ();
 		}
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
@@ -85,7 +85,7 @@ namespace UnityEngine
 
 		internal static void Simulate (float dt)
 		{
-			var bodies = Engine.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<Rigidbody> ()).ToList ();
+			var bodies = Engine.Active<Rigidbody> ();
 			foreach (Rigidbody rb in bodies) {
 				if (!rb.isKinematic) {
 					rb.velocity += rb.force / rb.mass * dt;
