@@ -8,7 +8,6 @@ using static Play;
 /// <summary>Components that no scene places, attached at run time as Unity attaches them.</summary>
 public class ComponentTests
 {
-	static GameObject Road (int n) { return Engine.Objects.FirstOrDefault (g => g.name == n.ToString () && g.GetComponentInChildren<Loft> ()); }
 
 	/// <summary>A Level222 on a new object, wired to the Game scene's prefabs, in a scene holding
 	/// only a first road.</summary>
@@ -53,9 +52,7 @@ public class ComponentTests
 		Level222 builder = RoadBuilder (0, 2);
 		Wait (0.2f);
 		int[] pieces = Scenes.LevelPieces (2);
-		float[] lengths = { Scenes.ShortLength, Scenes.LongLength, Scenes.CircleLength };
-		Assert.Equal (pieces.Select (k => lengths [k] + 1), Enumerable.Range (1, pieces.Length).Select (n => Road (n).GetComponentInChildren<BoxCollider> ().size.z));
-		Assert.Null (Road (pieces.Length + 1));
+		AssertLevelRoad (pieces);
 		Assert.Equal ("Sky2", RenderSettings.skybox.name);
 		Assert.All (GameObject.FindGameObjectsWithTag ("level"), r => Assert.Equal ("Road2", r.GetComponent<Renderer> ().material.name));
 		var coins = Engine.Objects.Where (g => g.tag == "coin").ToList ();

@@ -66,7 +66,6 @@ public class GameTests
 		Engine.Release (KeyCode.D);
 	}
 
-	static GameObject Road (int n) { return Engine.Objects.FirstOrDefault (g => g.name == n.ToString () && g.GetComponentInChildren<Loft> ()); }
 	static string Material (GameObject g) { return g.GetComponent<Renderer> ().material.name; }
 	static float Speed (Car car) { return car.GetComponent<Rigidbody> ().velocity.magnitude; }
 	static float Yaw (Car car) { return Mathf.Repeat (car.transform.eulerAngles.y + 180, 360) - 180; }
@@ -199,10 +198,7 @@ public class GameTests
 		Assert.Equal (2 * step + "%", Text ("Progress"));
 		Assert.True (Until (() => Object ("LevelCompletePanel").activeSelf, 10));
 		Assert.Equal ("100%", Text ("Progress"));
-		// The pieces in the level's order, told apart by length, and no road after them.
-		float[] lengths = { Scenes.ShortLength, Scenes.LongLength, Scenes.CircleLength };
-		Assert.Equal (pieces.Select (k => lengths [k] + 1), Enumerable.Range (1, pieces.Length).Select (n => Road (n).GetComponentInChildren<BoxCollider> ().size.z));
-		Assert.Null (Road (pieces.Length + 1));
+		AssertLevelRoad (pieces);
 	}
 
 	[Fact]

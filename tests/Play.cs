@@ -26,4 +26,15 @@ public static class Play
 	public static string Text (string name) { return Get<UnityEngine.UI.Text> (name).text; }
 	public static int Pref (string key) { return PlayerPrefs.GetInt (key); }
 	public static bool Logged (string line) { return Engine.Log.Contains (line); }
+
+	/// <summary>Road n as the game names it (its root, not the end marker named after it).</summary>
+	public static GameObject Road (int n) { return Engine.Objects.FirstOrDefault (g => g.name == n.ToString () && g.GetComponentInChildren<Loft> ()); }
+
+	/// <summary>Roads 1.. are the level's pieces in order, told apart by length, and no road follows.</summary>
+	public static void AssertLevelRoad (int[] pieces)
+	{
+		float[] lengths = { Scenes.ShortLength, Scenes.LongLength, Scenes.CircleLength };
+		Assert.Equal (pieces.Select (k => lengths [k] + 1), Enumerable.Range (1, pieces.Length).Select (n => Road (n).GetComponentInChildren<BoxCollider> ().size.z));
+		Assert.Null (Road (pieces.Length + 1));
+	}
 }
