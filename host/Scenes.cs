@@ -203,7 +203,7 @@ public static class Scenes
 		return Enumerable.Range (0, 2 + (level + 1) / 2).Select (i => (i + level) % 3 == 0 ? 1 : 0).Concat (new[] { 2 }).ToArray ();
 	}
 
-	static void Game ()
+	public static void Game ()
 	{
 		Material[] roadMats = Materials ("Road", Levels), skyMats = Materials ("Sky", Levels), coinMats = Materials ("CoinColor", Levels);
 		Road ("FirstLoft", FirstLoftLength, 0, "road", roadMats [0]);

@@ -811,12 +811,13 @@ public class Car : MonoBehaviour
             // builds up here, and Update ends the game once it reaches 3 s.
             if (rightDis == 0 && leftDis == 0)
             {
-                // This timer only rises. Only the game-over branch in Update sets it back to 0.
+                // Landing (either side ray hitting again) sets it back to 0, as does game over.
                 FreeFallTimer = FreeFallTimer + Time.deltaTime;
                 rb.AddForce(Vector3.up * -5000000f * Time.fixedDeltaTime);
             }
             else
             {
+                FreeFallTimer = 0;
                 if (left)
                 {
                     leftcount++;
@@ -904,7 +905,7 @@ public class Car : MonoBehaviour
     /// </summary>
     public void SkidSound()
     {
-		if (PlayerPrefs.GetInt("Drift_Car_Sound") == 0)
+		if (PlayerPrefs.GetInt("Drift_Car_Sound") == 0 && SS)
 		{
             mydrag = rb.drag;
             if (mydrag > 0.2f)
@@ -944,7 +945,7 @@ public class Car : MonoBehaviour
             {
                 // Intensity is drag / 6, so drag 3 gives 0.5. Passing the last index extends the
                 // same strip, and -1 starts a new one.
-                leftSkidIndex = skidmarks.AddSkidMark(leftSkidPoint, leftSkidNormal, drag / 6, leftSkidIndex);
+                if (skidmarks) leftSkidIndex = skidmarks.AddSkidMark(leftSkidPoint, leftSkidNormal, drag / 6, leftSkidIndex);
                 skidgas.SetActive(true);
                 skidgas1.SetActive(true);
             }
@@ -962,7 +963,7 @@ public class Car : MonoBehaviour
         {
             if (drag > 0.2f)
             {
-                rightSkidIndex = skidmarks.AddSkidMark(rightSkidPoint, rightSkidtNormal, drag / 6, rightSkidIndex);
+                if (skidmarks) rightSkidIndex = skidmarks.AddSkidMark(rightSkidPoint, rightSkidtNormal, drag / 6, rightSkidIndex);
                 skidgas.SetActive(true);
                 skidgas1.SetActive(true);
 

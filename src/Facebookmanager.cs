@@ -60,12 +60,12 @@ public class Facebookmanager : MonoBehaviour
 		{
 			Debug.Log("ShareLinkError: " + result.Error);
 		}
-		else if(!string.IsNullOrEmpty(result.PostId))
-		{
-			Debug.Log(result.PostId);
-		}
 		else
 		{
+			if(!string.IsNullOrEmpty(result.PostId))
+			{
+				Debug.Log(result.PostId);
+			}
 			Debug.Log("Share success");
 			// Every successful share adds 1000 coins, with no limit on how many times.
 			int TotalCoin1 = PlayerPrefs.GetInt ("TotalCoin");
@@ -91,6 +91,7 @@ public class Facebookmanager : MonoBehaviour
 		screenTexture.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		screenTexture.Apply ();
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy (screenTexture);
 		string destination = System.IO.Path.Combine (Application.persistentDataPath, "image");  
 		// The PNG is also written to disk under one fixed name, and each shot overwrites the last.
 		File.WriteAllBytes (destination, dataToSave);

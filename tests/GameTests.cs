@@ -280,6 +280,22 @@ public class GameTests
 	}
 
 	[Fact]
+	public void J18_GameSceneStartedWithoutMusicOrSkidmarksStillDrifts ()
+	{
+		Engine.Reset ();
+		Engine.Register ("Game", () => { Scenes.Game (); GameObject.Find ("Skidmarks").SetActive (false); });
+		PlayerPrefs.SetInt ("ModeSelect", 1);
+		Engine.Load ("Game");
+		Assert.True (Logged ("No skidmarks object found. Skidmarks will not be drawn"));
+		Do ("HandClick");
+		Wait (1.2f);
+		Do ("hold", "A");
+		Wait (0.3f);
+		Assert.True (Car.instance.skidgas.activeSelf);
+		Assert.True (Car.instance.GetComponent<Rigidbody> ().drag > 0.2f);
+	}
+
+	[Fact]
 	public void J19_EndlessScoreAndSpeedStepsEveryTenSeconds ()
 	{
 		Car car = Endless (LongDrive);
@@ -390,6 +406,23 @@ public class GameTests
 		Assert.True (Object ("GameOverPanel").activeSelf);
 		Assert.False (car.IsInvoking ("CarSpeedIncreaseInfinite"));
 		Assert.False (Car.AnimPlay);
+	}
+
+	[Fact]
+	public void J22_ShortJumpsDoNotAddUpToAFall ()
+	{
+		Car car = Run (1);
+		Do ("HandClick");
+		Wait (0.2f);
+		Vector3 road = car.transform.position;
+		for (int jump = 0; jump < 4; jump++) {
+			car.transform.position = road + new Vector3 (100, 0, 0);
+			Wait (0.9f);
+			car.transform.position = road;
+			car.GetComponent<Rigidbody> ().velocity = Vector3.zero;
+			Wait (0.1f);
+		}
+		Assert.False (Object ("GameOverPanel").activeSelf);
 	}
 
 	[Fact]
