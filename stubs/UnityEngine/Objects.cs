@@ -136,12 +136,12 @@ namespace UnityEngine
 
 		public static GameObject Find (string name)
 		{
-			return Engine.Live ().FirstOrDefault (g => g.name == name && g.activeInHierarchy);
+			return Engine.Objects.FirstOrDefault (g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindGameObjectWithTag (string tag) { return FindGameObjectsWithTag (tag).FirstOrDefault (); }
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{
-			return Engine.Live ().Where (g => g.tag == tag && g.activeInHierarchy).ToArray ();
+			return Engine.Objects.Where (g => g.tag == tag && g.activeInHierarchy).ToArray ();
 		}
 	}
 
