@@ -34,7 +34,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J25_Level222BuildsEndlessRoadsWithAGemOnEveryThird ()
+	public void Level222BuildsEndlessRoadsWithAGemOnEveryThird ()
 	{
 		Level222 builder = RoadBuilder (1, 0);
 		Wait (0.1f);
@@ -47,7 +47,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J25_Level222BuildsALevelInOrderAndSpawnsCoins ()
+	public void Level222BuildsALevelInOrderAndSpawnsCoins ()
 	{
 		Level222 builder = RoadBuilder (0, 2);
 		Wait (0.2f);
@@ -67,7 +67,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J26_EffectsMoveAndTurnAsWritten ()
+	public void EffectsMoveAndTurnAsWritten ()
 	{
 		Start ();
 		var dir = new GameObject ("Dir").AddComponent<CFX_Demo_RandomDir> ();
@@ -95,7 +95,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J26_ParticleHelpersDestroyDeactivateRestartAndUnlock ()
+	public void ParticleHelpersDestroyDeactivateRestartAndUnlock ()
 	{
 		Start ();
 		// The particles are checked every half second: these end at 0.8 and 1.8 s.
@@ -129,7 +129,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J27_PathGizmosListTheChildrenAndJoinThem ()
+	public void PathGizmosListTheChildrenAndJoinThem ()
 	{
 		Start ();
 		var path = new GameObject ("Path").AddComponent<EditorPathScript> ();
@@ -146,7 +146,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void J28_ChangeColorStoresTheTargetsAndLeavesTheCar ()
+	public void ChangeColorStoresTheTargetsAndLeavesTheCar ()
 	{
 		Start ();
 		Do ("EndlessMode_Click");

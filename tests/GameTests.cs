@@ -71,7 +71,7 @@ public class GameTests
 	static float Yaw (Car car) { return Mathf.Repeat (car.transform.eulerAngles.y + 180, 360) - 180; }
 
 	[Fact]
-	public void J14_SelectedCarInItsPaintStandsUntilTheTap ()
+	public void SelectedCarInItsPaintStandsUntilTheTap ()
 	{
 		Car car = Endless (1, ("SelectedCarMain", 3), ("Car4Color", 2), ("Car4Rim", 1));
 		Assert.Equal ("MonsterCar1", car.name);
@@ -92,7 +92,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J14_SpeedTableByLevelBandAboveTwentyAndEndless ()
+	public void SpeedTableByLevelBandAboveTwentyAndEndless ()
 	{
 		var table = new[] { (1, 60, 1000), (3, 65, 1000), (4, 70, 1000), (5, 75, 1000), (6, 80, 1000), (8, 85, 1000), (9, 90, 2000),
 			(12, 95, 2000), (13, 100, 2000), (16, 105, 2000), (17, 110, 2000), (20, 115, 2000), (21, 120, 2000), (22, 120, 2000) };
@@ -106,7 +106,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_EndlessRoadsChainedFiveAheadInOneColourScheme ()
+	public void EndlessRoadsChainedFiveAheadInOneColourScheme ()
 	{
 		Endless (StraightThenBend);
 		Assert.Null (GameObject.Find ("FirstLoft"));
@@ -126,7 +126,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_OldestRoadsDeletedOnceEightExistAndOneGemWaitsAtATime ()
+	public void OldestRoadsDeletedOnceEightExistAndOneGemWaitsAtATime ()
 	{
 		Car car = Endless (StraightThenBend);
 		Do ("HandClick");
@@ -143,7 +143,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_GemSpinsAndItsTouchRecoloursTheWorld ()
+	public void GemSpinsAndItsTouchRecoloursTheWorld ()
 	{
 		Car car = Endless (StraightThenBend);
 		GameObject gem = GameObject.FindGameObjectWithTag ("GemObj");
@@ -164,7 +164,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_GemColourNeverRepeatsTheLast ()
+	public void GemColourNeverRepeatsTheLast ()
 	{
 		Endless (1);
 		Level level = Level.instance;
@@ -177,7 +177,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J17_LevelRoadInOrderWithItsCoinsSkyAndProgress ()
+	public void LevelRoadInOrderWithItsCoinsSkyAndProgress ()
 	{
 		int[] pieces = Scenes.LevelPieces (2);
 		Car car = Run (2, ("coinlevel2", 2));
@@ -202,7 +202,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_DrivingThrustDriftSkidAndRoll ()
+	public void DrivingThrustDriftSkidAndRoll ()
 	{
 		Car car = Endless (StraightThenBend);
 		Do ("HandClick");
@@ -231,7 +231,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_SteeringWaitsThreeStepsAndTouchHalvesSteer ()
+	public void SteeringWaitsThreeStepsAndTouchHalvesSteer ()
 	{
 		Car car = Run (1);
 		var rb = car.GetComponent<Rigidbody> ();
@@ -264,7 +264,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_WrongWayWarningWhenFacingBack ()
+	public void WrongWayWarningWhenFacingBack ()
 	{
 		Car car = Run (1);
 		Do ("HandClick");
@@ -280,7 +280,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_GameSceneStartedWithoutMusicOrSkidmarksStillDrifts ()
+	public void GameSceneStartedWithoutMusicOrSkidmarksStillDrifts ()
 	{
 		Engine.Reset ();
 		Engine.Register ("Game", () => { Scenes.Game (); GameObject.Find ("Skidmarks").SetActive (false); });
@@ -296,7 +296,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J19_EndlessScoreAndSpeedStepsEveryTenSeconds ()
+	public void EndlessScoreAndSpeedStepsEveryTenSeconds ()
 	{
 		Car car = Endless (LongDrive);
 		Do ("HandClick");
@@ -314,7 +314,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J19_ScoringStopsInTheAirAndBelowHundred ()
+	public void ScoringStopsInTheAirAndBelowHundred ()
 	{
 		Car car = Endless (StraightThenBend);
 		Do ("HandClick");
@@ -328,7 +328,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J20_CoinsSavedPerLevelAddedToTheRunAndTotalOnce ()
+	public void CoinsSavedPerLevelAddedToTheRunAndTotalOnce ()
 	{
 		Car car = Run (1, ("TotalCoin", 10));
 		Do ("HandClick");
@@ -349,7 +349,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J20_EndlessCoinsCountForTheRunOnly ()
+	public void EndlessCoinsCountForTheRunOnly ()
 	{
 		Car car = Endless (StraightThenBend, ("TotalCoin", 5));
 		Do ("HandClick");
@@ -360,7 +360,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J21_FinishStopsTheCarUnlocksAndFiresTheEffects ()
+	public void FinishStopsTheCarUnlocksAndFiresTheEffects ()
 	{
 		Car car = Run (1);
 		Do ("HandClick");
@@ -380,7 +380,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J21_UnlockOnlyFromTheHighestLevelAndNeverPast22 ()
+	public void UnlockOnlyFromTheHighestLevelAndNeverPast22 ()
 	{
 		Run (22);
 		Do ("HandClick");
@@ -394,7 +394,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J22_ThreeSecondsInTheAirEndTheRun ()
+	public void ThreeSecondsInTheAirEndTheRun ()
 	{
 		Car car = Endless (StraightThenBend);
 		Do ("HandClick");
@@ -409,7 +409,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J22_ShortJumpsDoNotAddUpToAFall ()
+	public void ShortJumpsDoNotAddUpToAFall ()
 	{
 		Car car = Run (1);
 		Do ("HandClick");
@@ -426,7 +426,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J22_FallEndsALevelRunToo ()
+	public void FallEndsALevelRunToo ()
 	{
 		Car car = Run (3);
 		Do ("HandClick");
@@ -439,7 +439,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J23_BackRemovesTheMusicAndLoadsTheMenu ()
+	public void BackRemovesTheMusicAndLoadsTheMenu ()
 	{
 		Endless (1);
 		GameObject music = GameObject.Find ("BGSound");
@@ -451,7 +451,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J24_FpsShownAndSlowFramesCutShadowsDistanceAndObjects ()
+	public void FpsShownAndSlowFramesCutShadowsDistanceAndObjects ()
 	{
 		Endless (1);
 		Wait (3.2f);

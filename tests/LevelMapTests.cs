@@ -22,7 +22,7 @@ public class LevelMapTests
 	}
 
 	[Fact]
-	public void J12_FirstRunSeedsProgressAndShowsTheSelectedCar ()
+	public void FirstRunSeedsProgressAndShowsTheSelectedCar ()
 	{
 		ToMap (("SelectedCarMain", 4), ("Car5Color", 3));
 		Assert.Equal (1, Pref ("CountMove"));
@@ -40,7 +40,7 @@ public class LevelMapTests
 	}
 
 	[Fact]
-	public void J12_SeedingOnceAndTheMapScrolledByTheUnlockedLevel ()
+	public void SeedingOnceAndTheMapScrolledByTheUnlockedLevel ()
 	{
 		foreach (var (unlocked, y) in new[] { (6, 1300), (7, 545), (13, 545), (14, -225), (17, -1000), (20, -1040), (22, -1040) }) {
 			ToMap (Played, ("UnlockLevel", unlocked), ("CountMove", unlocked));
@@ -53,7 +53,7 @@ public class LevelMapTests
 	}
 
 	[Fact]
-	public void J12_NewUnlockMovesTheCarAlongThePathOnce ()
+	public void NewUnlockMovesTheCarAlongThePathOnce ()
 	{
 		ToMap (Played, ("UnlockLevel", 3), ("CountMove", 2));
 		Assert.Equal (3, Pref ("CountMove"));
@@ -75,7 +75,7 @@ public class LevelMapTests
 	}
 
 	[Fact]
-	public void J13_LevelPickContinueAndBack ()
+	public void LevelPickContinueAndBack ()
 	{
 		ToMap (Played, ("UnlockLevel", 3), ("CountMove", 3));
 		Do ("Level_Click", "4");

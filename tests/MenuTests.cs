@@ -23,7 +23,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J1_FirstLaunchWritesDefaultsAndShowsTheMenu ()
+	public void FirstLaunchWritesDefaultsAndShowsTheMenu ()
 	{
 		Start ();
 		for (int car = 2; car <= 6; car++) Assert.Equal (1, Pref ("CRLockCar" + car));
@@ -46,7 +46,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J1_LaterLaunchKeepsSettingsAndShowsTheLockedCar ()
+	public void LaterLaunchKeepsSettingsAndShowsTheLockedCar ()
 	{
 		Start ();
 		Relaunch (("Car1_Color2", 2), ("CRLockCar3", 2), ("SelectedCar", 3), ("TotalCoin", 70), ("Drift_Car_Sound", 1), ("HandAnimation", 123));
@@ -64,7 +64,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_SoundToggleFlipsSettingSpriteAndMusic ()
+	public void SoundToggleFlipsSettingSpriteAndMusic ()
 	{
 		Start ();
 		Do ("SoundOnOffClick");
@@ -78,7 +78,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_PanelButtonsPlayTheirClips ()
+	public void PanelButtonsPlayTheirClips ()
 	{
 		Start ();
 		var buttons = new[] {
@@ -99,7 +99,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_CarSliderStepsSlidesAndSwitchesSlider ()
+	public void CarSliderStepsSlidesAndSwitchesSlider ()
 	{
 		Start ();
 		Do ("LeftSelectCar");
@@ -119,7 +119,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_SliderWrapsAndMainCarMovesOnlyToOwnedCars ()
+	public void SliderWrapsAndMainCarMovesOnlyToOwnedCars ()
 	{
 		Start ();
 		PlayerPrefs.SetInt ("CRLockCar6", 2);
@@ -146,7 +146,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_BuyingWithCoinsEqualToThePrice ()
+	public void BuyingWithCoinsEqualToThePrice ()
 	{
 		Start ();
 		Relaunch (("SelectedCar", 2), ("TotalCoin", 2000));
@@ -159,7 +159,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_OneCoinShortShowsTheAlertAndChangesNothing ()
+	public void OneCoinShortShowsTheAlertAndChangesNothing ()
 	{
 		Start ();
 		Relaunch (("SelectedCar", 5), ("TotalCoin", 4999));
@@ -174,7 +174,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_PaintAndRimsOnAnOwnedItem ()
+	public void PaintAndRimsOnAnOwnedItem ()
 	{
 		Start ();
 		PlayerPrefs.SetInt ("Car1_Color3", 2);
@@ -198,7 +198,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_UnlockPricesAndTheLockHiddenAfterBuying ()
+	public void UnlockPricesAndTheLockHiddenAfterBuying ()
 	{
 		Start ();
 		Relaunch (("TotalCoin", 450));
@@ -226,7 +226,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_LockedCarBlocksPainting ()
+	public void LockedCarBlocksPainting ()
 	{
 		Start ();
 		Relaunch (("SelectedCar", 1), ("Car2_Color2", 2));
@@ -238,7 +238,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_CoinStoreAnswersUnpaid ()
+	public void CoinStoreAnswersUnpaid ()
 	{
 		Start ();
 		Do ("InAppPurchaseClick");
@@ -258,7 +258,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_LeaderboardConnectsThenShowsAchievements ()
+	public void LeaderboardConnectsThenShowsAchievements ()
 	{
 		Start ();
 		Do ("ShowLeaderBoard");
@@ -269,7 +269,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_FacebookPanelLogInAndShare ()
+	public void FacebookPanelLogInAndShare ()
 	{
 		Start ();
 		Assert.True (Logged ("FB.Init"));
@@ -296,7 +296,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_FailedShareAddsNothingAndAwakeActivatesAnInitialisedSdk ()
+	public void FailedShareAddsNothingAndAwakeActivatesAnInitialisedSdk ()
 	{
 		Start ();
 		Do ("Coin_Click");
@@ -311,7 +311,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J11_EscapeAsksToQuitInEveryScene ()
+	public void EscapeAsksToQuitInEveryScene ()
 	{
 		foreach (string mode in new[] { null, "LevelMode_Click", "EndlessMode_Click" }) {
 			Start ();
@@ -328,7 +328,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_ModeChoiceLoadsLevelMapOrGame ()
+	public void ModeChoiceLoadsLevelMapOrGame ()
 	{
 		Start ();
 		Do ("LevelMode_Click");
