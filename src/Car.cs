@@ -26,7 +26,7 @@ public class Car : MonoBehaviour
     public int tempcoin;
     int Level;
     public static int cointake;
-    private GameObject goSoud;
+    private GameObject goSound;
     private SoundScript SS;
     public static bool AnimPlay;
 
@@ -62,7 +62,7 @@ public class Car : MonoBehaviour
     public GameObject carModel;
     public float FreeFallTimer;
     public Transform camTransform;
-    Vector3 leftSkidPoint, rightSkidPoint, leftSkidNormal, rightSkidtNormal;
+    Vector3 leftSkidPoint, rightSkidPoint, leftSkidNormal, rightSkidNormal;
     float leftRotationSpeed = 150;
     float rightRotationSpeed = 150;
     public float forwardSpeed = 1;
@@ -81,7 +81,7 @@ public class Car : MonoBehaviour
     Vector3 currentEuler;
     Vector3 previousEuler;
     float myrotation;
-    float yDegreesPerSecond;
+    float yDegreesPerCall;
     private float currentSpeed;
     private float pitch;
     private float gearRPM;
@@ -165,9 +165,9 @@ public class Car : MonoBehaviour
     /// </summary>
     void CarspeedByLevels()
     {
-        int modelect = PlayerPrefs.GetInt("ModeSelect");
+        int modeSelect = PlayerPrefs.GetInt("ModeSelect");
         int Level = PlayerPrefs.GetInt("LevelNo");
-        if (modelect == 0)
+        if (modeSelect == 0)
         {
             if (Level == 1)
             {
@@ -293,10 +293,10 @@ public class Car : MonoBehaviour
         // car's Start has run.
         instance = this;
         CarspeedByLevels();
-        goSoud = GameObject.Find("BGSound");
-		if (goSoud)
+        goSound = GameObject.Find("BGSound");
+		if (goSound)
 		{
-            SS = goSoud.GetComponent<SoundScript>();
+            SS = goSound.GetComponent<SoundScript>();
         }
 
         setTextureWheel();
@@ -535,14 +535,14 @@ public class Car : MonoBehaviour
             }
        
 
-            if (gameObject.transform.localEulerAngles.y < 0)
+            if (transform.localEulerAngles.y < 0)
             {
-                myrotation = gameObject.transform.localEulerAngles.y * -1;
+                myrotation = transform.localEulerAngles.y * -1;
             }
 
             // Facing between 135 and 225 degrees of yaw shows the warning after 1 s. Turning back
             // cancels every pending call and hides it at once.
-            if (gameObject.transform.localEulerAngles.y > 135 && gameObject.transform.localEulerAngles.y < 225)
+            if (transform.localEulerAngles.y > 135 && transform.localEulerAngles.y < 225)
             {
                 Invoke("AlertOn", 1);
 	        }
@@ -645,8 +645,8 @@ public class Car : MonoBehaviour
         currentEuler = wheel1.transform.rotation.eulerAngles;
         // This is the change per call, not per second. For example, 90 degrees of change gives 60
         // / 360 × 90 = 15.
-        yDegreesPerSecond = Mathf.Abs(currentEuler.y - previousEuler.y); //degrees per second
-        gearRPM = 60 / 360f * yDegreesPerSecond;
+        yDegreesPerCall = Mathf.Abs(currentEuler.y - previousEuler.y);
+        gearRPM = 60 / 360f * yDegreesPerCall;
 
         previousEuler = currentEuler;
     }
@@ -656,8 +656,7 @@ public class Car : MonoBehaviour
         if (AnimPlay == true)
         {
             currForwardSpeed = forwardSpeed;
-            Vector3 newPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-            carModel.transform.position = Vector3.Lerp(carModel.transform.position, newPos, Time.deltaTime);
+            carModel.transform.position = Vector3.Lerp(carModel.transform.position, transform.position, Time.deltaTime);
             if (rb.velocity.magnitude >= maxSpeed)
             {
 
@@ -718,10 +717,10 @@ public class Car : MonoBehaviour
                     {
                         // The parent of a road or level collider must have a name that parses as
                         // an integer, or int.Parse throws.
-                        levelObject.currentCarColliderIndex = int.Parse(hit.collider.transform.parent.name.ToString ());
-                        if (hit.collider.transform.parent.tag.ToString() == "circle")
+                        levelObject.currentCarColliderIndex = int.Parse(hit.collider.transform.parent.name);
+                        if (hit.collider.transform.parent.tag == "circle")
                         {
-							UIManager.instance.perLevelComp.text = ("100%");
+							UIManager.instance.perLevelComp.text = "100%";
                         }
                     }
                 }
@@ -765,7 +764,7 @@ public class Car : MonoBehaviour
             {
                 rightDis = Vector3.Distance(rightSide.transform.position, hit.point);
                 rightSkidPoint = hit.point;
-                rightSkidtNormal = hit.normal;
+                rightSkidNormal = hit.normal;
                 Debug.DrawLine(rightSide.transform.position, hit.point);
 
                 if (rightDis < 2)
@@ -838,7 +837,7 @@ public class Car : MonoBehaviour
                         // The turn rate grows with rotationSpeedAdd each step, shrinks with speed,
                         // and is capped at 300 degrees per second below.
                         leftRotationSpeed = leftRotationSpeed + (rotationSpeedAdd * Time.deltaTime);
-                        leftRotationSpeed = leftRotationSpeed - (rb.velocity.magnitude * 1 * Time.deltaTime);
+                        leftRotationSpeed = leftRotationSpeed - (rb.velocity.magnitude * Time.deltaTime);
                         if (leftRotationSpeed >= 300)
                         {
                             leftRotationSpeed = 300;
@@ -865,7 +864,7 @@ public class Car : MonoBehaviour
                             rb.drag = rb.drag + rotationDrag;
                         }
                         rightRotationSpeed = rightRotationSpeed + (rotationSpeedAdd * Time.deltaTime);
-                        rightRotationSpeed = rightRotationSpeed - (rb.velocity.magnitude * 1 * Time.deltaTime);
+                        rightRotationSpeed = rightRotationSpeed - (rb.velocity.magnitude * Time.deltaTime);
                         if (rightRotationSpeed >= 300)
                         {
                             rightRotationSpeed = 300;
@@ -963,7 +962,7 @@ public class Car : MonoBehaviour
         {
             if (drag > 0.2f)
             {
-                if (skidmarks) rightSkidIndex = skidmarks.AddSkidMark(rightSkidPoint, rightSkidtNormal, drag / 6, rightSkidIndex);
+                if (skidmarks) rightSkidIndex = skidmarks.AddSkidMark(rightSkidPoint, rightSkidNormal, drag / 6, rightSkidIndex);
                 skidgas.SetActive(true);
                 skidgas1.SetActive(true);
 
