@@ -8,7 +8,7 @@ public class SelectLevel : MonoBehaviour
 {
     public Image DragImage;
     public GameObject[] lockImageG;
-    int tempUnloakLevel;
+    int tempUnlockLevel;
     int tempCountMove;
     public Transform Levelcar;
 
@@ -37,7 +37,7 @@ public class SelectLevel : MonoBehaviour
 
     public GameObject AlertPanel;
 
-    GameObject goSoud;
+    GameObject goSound;
     SoundScript SS;
 
 	void Start ()
@@ -47,10 +47,10 @@ public class SelectLevel : MonoBehaviour
         // Restored to 1 so WaitForSeconds and deltaTime-driven movement advance after returning
         // from a paused game.
         Time.timeScale = 1.0f;
-        goSoud = GameObject.Find("BGSound");
-        if (goSoud)
+        goSound = GameObject.Find("BGSound");
+        if (goSound)
         {			
-			SS = goSoud.GetComponent<SoundScript> ();
+			SS = goSound.GetComponent<SoundScript> ();
         }
         // A fresh install reads 0 for this key, so the move counter and unlocked level are seeded
         // to 1 once, and the nonzero marker stops later launches from resetting progress.
@@ -63,24 +63,24 @@ public class SelectLevel : MonoBehaviour
         setCarAndTexture();
 
         tempCountMove = PlayerPrefs.GetInt("CountMove");
-        tempUnloakLevel = PlayerPrefs.GetInt("UnlockLevel");
+        tempUnlockLevel = PlayerPrefs.GetInt("UnlockLevel");
         LockDisable();
         findPathRect();
         // Thresholds are tested from highest down so the first match wins; below level 7 the map
         // keeps its scene position.
-        if (tempUnloakLevel >= 20)
+        if (tempUnlockLevel >= 20)
         {
             DragImage.rectTransform.anchoredPosition = new Vector2(DragImage.rectTransform.anchoredPosition.x, -1040);
         }
-        else if (tempUnloakLevel >= 17)
+        else if (tempUnlockLevel >= 17)
         {
             DragImage.rectTransform.anchoredPosition = new Vector2(DragImage.rectTransform.anchoredPosition.x, -1000);
         }
-        else if (tempUnloakLevel >= 14)
+        else if (tempUnlockLevel >= 14)
         {
             DragImage.rectTransform.anchoredPosition = new Vector2(DragImage.rectTransform.anchoredPosition.x, -225);
         }
-        else if (tempUnloakLevel >= 7)
+        else if (tempUnlockLevel >= 7)
         {
             DragImage.rectTransform.anchoredPosition = new Vector2(DragImage.rectTransform.anchoredPosition.x, 545);
         }
@@ -134,18 +134,18 @@ public class SelectLevel : MonoBehaviour
         // The car only animates when more levels are unlocked than the last move shown. CountMove
         // is saved as one higher before the animation starts, so each unlock step plays once even
         // if the scene is left mid-move.
-        if (tempUnloakLevel > tempCountMove)
+        if (tempUnlockLevel > tempCountMove)
         {
-            Levelcar.transform.eulerAngles = new Vector3(Levelcar.transform.eulerAngles.x, Levelcar.transform.eulerAngles.y, path_Objs[currentwayPointID].eulerAngles.z);
+            Levelcar.eulerAngles = new Vector3(Levelcar.eulerAngles.x, Levelcar.eulerAngles.y, path_Objs[currentwayPointID].eulerAngles.z);
             Levelcar.position = path_Objs[currentwayPointID].position;
             last_position = path_Objs[currentwayPointID].position;
-            PlayerPrefs.SetInt("CountMove", (tempCountMove + 1));
+            PlayerPrefs.SetInt("CountMove", tempCountMove + 1);
             StartCoroutine("MoveCar");
         }
         else
         {
             Levelcar.position = path_Objs[currentwayPointID].position;
-            Levelcar.transform.eulerAngles = new Vector3(Levelcar.transform.eulerAngles.x, Levelcar.transform.eulerAngles.y, path_Objs[currentwayPointID].eulerAngles.z);
+            Levelcar.eulerAngles = new Vector3(Levelcar.eulerAngles.x, Levelcar.eulerAngles.y, path_Objs[currentwayPointID].eulerAngles.z);
         }
     }
 
@@ -160,13 +160,13 @@ public class SelectLevel : MonoBehaviour
             // Distance is measured before this frame's step. The waypoint advances once the car is
             // within reachDestination, so that value must exceed one frame's travel of speedLevel
             // * deltaTime.
-            float distance = Vector3.Distance(path_Objs[currentwayPointID].position, Levelcar.transform.position);
-            Levelcar.transform.position = Vector3.MoveTowards(Levelcar.transform.position, path_Objs[currentwayPointID].position, Time.deltaTime * speedLevel);
-            Quaternion start = Levelcar.transform.rotation;
-            Quaternion dest = path_Objs[currentwayPointID].transform.rotation;
+            float distance = Vector3.Distance(path_Objs[currentwayPointID].position, Levelcar.position);
+            Levelcar.position = Vector3.MoveTowards(Levelcar.position, path_Objs[currentwayPointID].position, Time.deltaTime * speedLevel);
+            Quaternion start = Levelcar.rotation;
+            Quaternion dest = path_Objs[currentwayPointID].rotation;
             // Lerp by deltaTime * rotationSpeed eases toward each waypoint's rotation without
             // snapping; at 5 and 0.02s a frame, it closes 10% of the gap.
-            Levelcar.transform.rotation = Quaternion.Lerp(start, dest, Time.deltaTime * rotationSpeed);
+            Levelcar.rotation = Quaternion.Lerp(start, dest, Time.deltaTime * rotationSpeed);
             if (distance <= reachDestination)
             {                
                 currentwayPointID++;
@@ -182,19 +182,19 @@ public class SelectLevel : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            AndroidDialog a = AndroidDialog.Create("Quit App", "Are you sure you want to quit CrazyRoad! ?", "Yes", "No");
+            AndroidDialog dialog = AndroidDialog.Create("Quit App", "Are you sure you want to quit CrazyRoad! ?", "Yes", "No");
             // A new dialog and handler are created on every Escape release.
-            a.ActionComplete += OnBackPressed;
+            dialog.ActionComplete += OnBackPressed;
         }
     }
     private void OnBackPressed(AndroidDialogResult result)
     {
         switch (result)
         {
-            case AndroidDialogResult.POSITIVE:
+            case AndroidDialogResult.YES:
                 Application.Quit();
                 break;
-            case AndroidDialogResult.NEGATIVE:
+            case AndroidDialogResult.NO:
                 break;
         }
     }
@@ -203,7 +203,7 @@ public class SelectLevel : MonoBehaviour
     {
         // Levels 1..UnlockLevel map to lockImageG[0..UnlockLevel-1]; UnlockLevel 3 hides the first
         // three locks, so the array needs at least that many entries.
-        for (int i = 0; i < tempUnloakLevel; i++)
+        for (int i = 0; i < tempUnlockLevel; i++)
         {
             lockImageG[i].SetActive(false);
         }
@@ -216,7 +216,7 @@ public class SelectLevel : MonoBehaviour
     {
         SS.playClickSound();
         // Continue always plays the highest unlocked level.
-        Level_Click_Continue(tempUnloakLevel);
+        Level_Click_Continue(tempUnlockLevel);
         loadingpanel.SetActive (true);
         SceneManager.LoadScene("Game");
         // The interstitial is skipped until "onetime" exceeds 1.
@@ -242,7 +242,7 @@ public class SelectLevel : MonoBehaviour
     public void Level_Click(int a)
     {
         // Clicks on levels above the unlocked one are ignored, with no sound or panel.
-        if (tempUnloakLevel >= a)
+        if (tempUnlockLevel >= a)
         {
 
             SS.playClickSound();
@@ -252,7 +252,7 @@ public class SelectLevel : MonoBehaviour
     }
     public void Level_Click_Continue(int a)
     {
-        if (tempUnloakLevel >= a)
+        if (tempUnlockLevel >= a)
         {
             SS.playClickSound();
             PlayerPrefs.SetInt("LevelNo", a);

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum AndroidDialogResult { YES = 0, POSITIVE = 0, NO = 1, NEGATIVE = 1 }
+public enum AndroidDialogResult { YES, NO }
 
 public class AndroidDialog
 {
