@@ -25,7 +25,7 @@ namespace MSplash
         public Sprite soundOn; // For Sound Image
         public Sprite soundOff; // For Sound Image
         public string leaderBoardId; // Google Play Game Services Achievement Id
-        private GameObject goSoud;// GameObject for sound
+        private GameObject goSound;// GameObject for sound
         private SoundScript SS;//Sounds Script
         public GameObject completelevelalert;
 
@@ -106,9 +106,9 @@ namespace MSplash
         bool GameCenterInit = false;							// For LeaderBoard
         bool inappstart=false;
 
-        #region PlayerPrafsSet
-		// Set Main Player Prafs for First time Game Install
-		void SetPlayerPrafs(){
+        #region PlayerPrefsSet
+		// Set Main Player Prefs for First time Game Install
+		void SetPlayerPrefs(){
 			
 				// GetInt returns 0 for a missing key, so this block runs only on the first launch
 				// and writes 123 at the end to mark it done. In all these keys, 1 means locked or
@@ -167,10 +167,10 @@ namespace MSplash
 		// Start
 		void Start () {
             FacebookPanel.SetActive(false);
-            GameObject System = GameObject.Find("GAv4");
-            if (System != null)
+            GameObject analytics = GameObject.Find("GAv4");
+            if (analytics != null)
             {
-                GoogleAnalyticsV4 GAv4 = System.GetComponent<GoogleAnalyticsV4>();
+                GoogleAnalyticsV4 GAv4 = analytics.GetComponent<GoogleAnalyticsV4>();
                 if (GAv4 != null)
                     GAv4.StartSession();
             }
@@ -187,7 +187,7 @@ namespace MSplash
             // SelectedCarMain, which only ever holds a car the player owns.
             selectedCar = PlayerPrefs.GetInt("SelectedCar");
 			// Defaults must be written before the lock and selection displays below read them.
-			SetPlayerPrafs();							// Set Player Prafs
+			SetPlayerPrefs();							// Set Player Prefs
 			MainCoinText.text = PlayerPrefs.GetInt("TotalCoin").ToString(); 	// Get Coin count
             CarLockImageDisplay(); 						// Display Car Lock Image On Main Menu
             SetCarPosition();							// Set Car Position according Selected Car
@@ -195,9 +195,9 @@ namespace MSplash
             // The coroutines later switch this same index off.
             ColorSlider[selectedCar].SetActive(true);	// Active Slider Image
             sliderIndex = selectedCar;
-            goSoud = GameObject.Find("BGSound");
-			if (goSoud != null) {
-				SS = goSoud.GetComponent<SoundScript> ();
+            goSound = GameObject.Find("BGSound");
+			if (goSound != null) {
+				SS = goSound.GetComponent<SoundScript> ();
 			}				// Find Sound GameObject
 			SoundCheck();								// Check for Sound On/Off
             ColorLockImageDisplay(MenuSelect);			// Check Color Lock Image Display
@@ -206,8 +206,7 @@ namespace MSplash
 		// AdStart for Check Video Ad And Adds file for Game Add event
 		void Adstart(){
 			
-			GameObject go;
-			go = GameObject.Find("Add");
+			GameObject go = GameObject.Find("Add");
 			if (go != null) {
 				myhezap check = go.GetComponent<myhezap> ();
 				if (check != null) {
@@ -756,8 +755,8 @@ namespace MSplash
 			MenuSelect = "Color";
 			Debug.Log ("Color Picker");
             // The active tab is shown at full alpha and the other at 100 of 255.
-            ColorPickerImage.GetComponent<Image>().color=new Color32(255, 255, 255, 255);
-            WheelRimImage.GetComponent<Image>().color =new Color32(255, 255, 255, 100);
+            ColorPickerImage.color=new Color32(255, 255, 255, 255);
+            WheelRimImage.color =new Color32(255, 255, 255, 100);
 			foreach (GameObject go in RimSlider) {
 				go.SetActive (false);
 			}
@@ -775,8 +774,8 @@ namespace MSplash
 			myrim = 0;
 			MenuSelect = "Rim";
 			Debug.Log ("Rim Picker");
-            ColorPickerImage.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
-            WheelRimImage.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+            ColorPickerImage.color = new Color32(255, 255, 255, 100);
+            WheelRimImage.color = new Color32(255, 255, 255, 255);
 			foreach (GameObject go in ColorSlider) {
 				go.SetActive (false);
 			}
@@ -856,7 +855,7 @@ namespace MSplash
 					for (int j = 1; j <= 4; j++) {
 						// The key is built as "Car" + car (1 to 6) + "_" + "Color" or "Rim" + item
 						// (1 to 4), for example "Car3_Rim2". A value of 1 means locked.
-						if (PlayerPrefs.GetInt ("Car" + (i) + "_" + menuSelect + j) == 1) {
+						if (PlayerPrefs.GetInt ("Car" + i + "_" + menuSelect + j) == 1) {
 							CarColorLock [j - 1].SetActive (true);
 						} else {
 							CarColorLock [j - 1].SetActive (false);
@@ -895,22 +894,17 @@ namespace MSplash
         public void ColorRimSelectedOnlyDisplay(string menuSelect, int CC)
         {
 
-            bool isfirst = true;
-            if (isfirst)
+            // Exactly one item per car and menu is written as 2 (selected) and the rest as 1,
+            // so only one marker shows at a time.
+            for (int i = 1; i <= CarColorSelected.Length; i++)
             {
-                isfirst = false;
-                // Exactly one item per car and menu is written as 2 (selected) and the rest as 1,
-                // so only one marker shows at a time.
-                for (int i = 1; i <= CarColorSelected.Length; i++)
+                if (i == (CC + 1))
                 {
-                    if (i == (CC + 1))
-                    {
-                        PlayerPrefs.SetInt("SelectedCar" + (selectedCar + 1) + menuSelect + i, 2);
-                    }
-                    else
-                    {
-                        PlayerPrefs.SetInt("SelectedCar" + (selectedCar + 1) + menuSelect + i, 1);
-                    }
+                    PlayerPrefs.SetInt("SelectedCar" + (selectedCar + 1) + menuSelect + i, 2);
+                }
+                else
+                {
+                    PlayerPrefs.SetInt("SelectedCar" + (selectedCar + 1) + menuSelect + i, 1);
                 }
             }
             for (int k = 1; k <= CarColorSelected.Length; k++)
