@@ -17,7 +17,7 @@ public class CarCam : MonoBehaviour
         // The stored car index picks both the car to show and its follow point, so both arrays
         // must hold the same cars in the same order.
         Selectedcar[PlayerPrefs.GetInt("SelectedCarMain")].SetActive(true);
-        carPoint = CamFollowPoint[PlayerPrefs.GetInt("SelectedCarMain")].transform;
+        carPoint = CamFollowPoint[PlayerPrefs.GetInt("SelectedCarMain")];
 
         QualitySettings.SetQualityLevel(0);
 	}
@@ -32,8 +32,8 @@ public class CarCam : MonoBehaviour
 
         transform.position = new Vector3(newX, newY, newZ);
 
-        var targetRotation = Quaternion.LookRotation(carPoint.parent.transform.position - transform.position);
-        float distance = Vector3.Distance(carPoint.parent.transform.position, transform.position);
+        var targetRotation = Quaternion.LookRotation(carPoint.parent.position - transform.position);
+        float distance = Vector3.Distance(carPoint.parent.position, transform.position);
         // Halving the distance makes turning faster the farther the car is, e.g. 10 units away
         // gives a slerp rate of 5 per second.
         distance /= 2.0f;

@@ -36,10 +36,9 @@ public class Facebookmanager : MonoBehaviour
 	{
 		if(FB.IsLoggedIn)
 		{
-			AccessToken accesstoken = AccessToken.CurrentAccessToken;
 			// The screenshot is delayed by a second after login, so the frame it grabs comes after
 			// the login UI has returned.
-			Invoke ("pop",1f);
+			Invoke ("StartImageShare",1f);
 		}
 		else
 		{
@@ -68,9 +67,7 @@ public class Facebookmanager : MonoBehaviour
 			}
 			Debug.Log("Share success");
 			// Every successful share adds 1000 coins, with no limit on how many times.
-			int TotalCoin1 = PlayerPrefs.GetInt ("TotalCoin");
-			TotalCoin1 = TotalCoin1 + 1000;
-			PlayerPrefs.SetInt ("TotalCoin", TotalCoin1);	
+			PlayerPrefs.SetInt ("TotalCoin", PlayerPrefs.GetInt ("TotalCoin") + 1000);	
 			for (int i = 0; i < MainCoinText1.Length; i++) {
 				MainCoinText1 [i].text = PlayerPrefs.GetInt ("TotalCoin").ToString ();
 			}				
@@ -78,7 +75,7 @@ public class Facebookmanager : MonoBehaviour
 		}
 	}
 
-	void pop()
+	void StartImageShare()
 	{
 		StartCoroutine ("ShareImageShot");
 	}
@@ -92,7 +89,7 @@ public class Facebookmanager : MonoBehaviour
 		screenTexture.Apply ();
 		byte[] dataToSave = screenTexture.EncodeToPNG();
 		Destroy (screenTexture);
-		string destination = System.IO.Path.Combine (Application.persistentDataPath, "image");  
+		string destination = Path.Combine (Application.persistentDataPath, "image");  
 		// The PNG is also written to disk under one fixed name, and each shot overwrites the last.
 		File.WriteAllBytes (destination, dataToSave);
 		WWWForm wwwForm = new WWWForm(); 

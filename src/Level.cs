@@ -58,10 +58,10 @@ public class Level : MonoBehaviour {
 
 	float plusPer;
 	public float dispPercentage;
-	Material Tempmat;
+	Material gemMaterial;
 	public bool gemonoff = true;
-	int randsky;
-	int mycolor;
+	int gemColor;
+	int lastGemColor;
 	public void ColorChangeFirst ()
 	{
 		// One random index picks the road, coin and skybox materials, so levelmat, Coinmat and
@@ -78,9 +78,9 @@ public class Level : MonoBehaviour {
 		}
 		for (int i = 0; i < Allcoin.Length; i++) {
 			// Each coin prefab must contain exactly this child path, or the lookup throws.
-			Allcoin [i].transform.FindChild ("Amethyst1").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
-			Allcoin [i].transform.FindChild ("Amethyst2").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
-			Allcoin [i].transform.FindChild ("Amethyst3").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
+			Allcoin [i].transform.FindChild ("Amethyst1").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
+			Allcoin [i].transform.FindChild ("Amethyst2").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
+			Allcoin [i].transform.FindChild ("Amethyst3").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [col];
 
 		}
 		GameObject[] AllpreFab = GameObject.FindGameObjectsWithTag ("road");
@@ -92,35 +92,35 @@ public class Level : MonoBehaviour {
 		RenderSettings.skybox = skyboxmat [col];
 	}
 	/// <summary>
-	/// This applies the colour picked by the last SpawnColorChanger, held in Tempmat and randsky.
+	/// This applies the colour picked by the last SpawnColorChanger, held in gemMaterial and gemColor.
 	/// </summary>
 	public void colorchangeendless()
 	{		
 		for (int l = 0; l < AllPrefabinfinite.Length; l++) {
-			AllPrefabinfinite [l].GetComponent<Renderer> ().material = Tempmat;	
+			AllPrefabinfinite [l].GetComponent<Renderer> ().material = gemMaterial;	
 		}
 		for (int i = 0; i < Allcoin.Length; i++) {
-			Allcoin [i].transform.FindChild ("Amethyst1").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [randsky];
-			Allcoin [i].transform.FindChild ("Amethyst2").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [randsky];
-			Allcoin [i].transform.FindChild ("Amethyst3").gameObject.transform.FindChild ("Mesh").gameObject.transform.FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [randsky];
+			Allcoin [i].transform.FindChild ("Amethyst1").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [gemColor];
+			Allcoin [i].transform.FindChild ("Amethyst2").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [gemColor];
+			Allcoin [i].transform.FindChild ("Amethyst3").FindChild ("Mesh").FindChild ("Amethyst").GetComponent<Renderer> ().material = Coinmat [gemColor];
 		}
 				
 			
 		GameObject[] Allendcoin = GameObject.FindGameObjectsWithTag ("coinend");
 		foreach (GameObject endcoin in Allendcoin)
 		{
-			endcoin.GetComponent<Renderer> ().material = Coinmat[randsky];
+			endcoin.GetComponent<Renderer> ().material = Coinmat[gemColor];
 		}
 
 		GameObject[] AllpreFab = GameObject.FindGameObjectsWithTag ("road");
 		foreach (GameObject startpoint in AllpreFab)
 		{
-			startpoint.GetComponent<Renderer> ().material = Tempmat;
+			startpoint.GetComponent<Renderer> ().material = gemMaterial;
 		}
 
-		RenderSettings.skybox = skyboxmat [randsky];
+		RenderSettings.skybox = skyboxmat [gemColor];
 	}
-	void pop()
+	void HideCollectedCoins()
 	{
 		coin = GameObject.FindGameObjectsWithTag ("coin");
 		for (int i = 0; i < coin.Length; i++) {
@@ -137,14 +137,14 @@ public class Level : MonoBehaviour {
 	{
 		instance = this;
 		// The delay lets coins spawned by LevelSelection appear before they are found by tag.
-		Invoke ("pop", 0.1F);
+		Invoke ("HideCollectedCoins", 0.1F);
 		mode = PlayerPrefs.GetInt ("ModeSelect");
 		level = PlayerPrefs.GetInt ("LevelNo");
 
-		prevLoftStartPoint = GameObject.Find ("FirstLoft").gameObject;
+		prevLoftStartPoint = GameObject.Find ("FirstLoft");
 		// The first road is named "0" so the later Find by number can delete it once its turn
 		// comes.
-		prevLoftStartPoint.gameObject.name = "0";
+		prevLoftStartPoint.name = "0";
 		prevLoftStartPoint.GetComponentInChildren<Loft> ().StartMe ();
 		if (mode == 1) {
 			ColorChangeFirst ();
@@ -386,28 +386,28 @@ public class Level : MonoBehaviour {
 
 	public void SpawnColorChanger(Transform trans)
 	{		
-		randsky = UnityEngine.Random.Range (0, levelmat.Length);
+		gemColor = UnityEngine.Random.Range (0, levelmat.Length);
 		// A roll that matches the last colour moves on to the next index, wrapping to 0, so two
 		// gems in a row never share a colour.
-		if (mycolor == randsky) {
-			if (randsky == levelmat.Length - 1) {
-				randsky = 0;
+		if (lastGemColor == gemColor) {
+			if (gemColor == levelmat.Length - 1) {
+				gemColor = 0;
 			} else {
-				randsky++;
+				gemColor++;
 			}
 		} 
-		mycolor = randsky;
-		colorChangerGem.GetComponentInChildren<Renderer> ().material = levelmat [randsky];
-		// Tempmat is taken from the gem prefab after it is tinted, so colorchangeendless later
+		lastGemColor = gemColor;
+		colorChangerGem.GetComponentInChildren<Renderer> ().material = levelmat [gemColor];
+		// gemMaterial is taken from the gem prefab after it is tinted, so colorchangeendless later
 		// uses this colour.
-		Tempmat = colorChangerGem.GetComponentInChildren<Renderer> ().sharedMaterial;
+		gemMaterial = colorChangerGem.GetComponentInChildren<Renderer> ().sharedMaterial;
 
-		GameObject g = Instantiate (colorChangerGem, new Vector3 (trans.position.x, trans.position.y + 8, trans.position.z), trans.rotation);
+		Instantiate (colorChangerGem, new Vector3 (trans.position.x, trans.position.y + 8, trans.position.z), trans.rotation);
 	}
 	void LevelSelection()
 	{
 		// Levels count from 1, so level-1 is the array index, and LevelNo 0 would throw.
-		GameObject g = Instantiate (coinlevelprefab[level-1]);
+		Instantiate (coinlevelprefab[level-1]);
 		GameObject g1 = GameObject.FindGameObjectWithTag("level");
 
 		for (int j = 0; j < skyboxmat.Length; j++) {

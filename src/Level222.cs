@@ -67,7 +67,7 @@ using UnityEngine.UI;
     /// Hides the first N tagged coins, where N is the count saved under "coinlevel" plus the level
     /// number. A missing key reads as 0, so every coin is shown.
     /// </summary>
-    void pop()
+    void HideCollectedCoins()
     {
         coin = GameObject.FindGameObjectsWithTag("coin");
         for(int i=0;i<coin.Length;i++)
@@ -86,11 +86,12 @@ Debug.Log("INN");
     }
          void Start()
     {
-        // The delay lets pop run after the coin prefab instantiated later in this Start exists.
-        Invoke("pop",0.1f);
+        // The delay lets HideCollectedCoins run after the coin prefab instantiated later in this
+        // Start exists.
+        Invoke("HideCollectedCoins",0.1f);
         mode = PlayerPrefs.GetInt("ModeSelect");
         level = PlayerPrefs.GetInt("LevelNo");
-        prevLoftStartPoint = GameObject.Find("FirstLoft").gameObject;
+        prevLoftStartPoint = GameObject.Find("FirstLoft");
         // The first loft is named "0" so the count-based names of later lofts follow on from it.
         prevLoftStartPoint.name = "0";
         prevLoftStartPoint.GetComponentInChildren<Loft>().StartMe();
@@ -309,17 +310,15 @@ Debug.Log("INN");
             random = Random.Range(0, loftPrefabOptions.Length);
         }
 
-            GameObject loftInstance;
-
             // Instantiate loft object
-            loftInstance = Instantiate(loftPrefabOptions[random]);
+            GameObject loftInstance = Instantiate(loftPrefabOptions[random]);
 
         // Initialize Start Points for cars
         loftInstance.GetComponentInChildren<Loft>().StartMe();
         // Updating total road count
         totalRoadsCounter++;
 
-            // Uploading naming
+            // Named by the running count
             loftInstance.name = totalRoadsCounter.ToString();
 
         loftInstance.GetComponentInChildren<Loft>().prefabID = random;
@@ -360,17 +359,15 @@ Debug.Log("INN");
         // calls build nothing.
         if (LevelIndex <= levelcount.Length)
         {
-            GameObject loftInstance;
-
             // Instantiate loft object
-            loftInstance = Instantiate(levelcount[ranlevel]);
+            GameObject loftInstance = Instantiate(levelcount[ranlevel]);
 
             // Initialize Start Points for cars
             loftInstance.GetComponentInChildren<Loft>().StartMe();
             // Updating total road count
             totalRoadsCounter++;
 
-            // Uploading naming
+            // Named by the running count
             loftInstance.name = totalRoadsCounter.ToString();
 
             // Here prefabID holds the piece's position in the level list, not an index into
@@ -421,28 +418,28 @@ Debug.Log("INN");
     public void SpawnColorChanger(Transform trans)
     {
         // The gem is placed 8 units above the loft's origin.
-        GameObject changer = Instantiate(colorChangerGem, new Vector3(trans.position.x, trans.position.y + 8,
+        Instantiate(colorChangerGem, new Vector3(trans.position.x, trans.position.y + 8,
                                             trans.position.z), trans.rotation);
     }
 
         public void SpawnCoin(Transform coins)
     {
         // The coin is placed 10 units above the given transform.
-        GameObject animobj = Instantiate(mycoins, new Vector3(coins.position.x, coins.position.y + 10,
+        Instantiate(mycoins, new Vector3(coins.position.x, coins.position.y + 10,
                                             coins.position.z), coins.rotation);
     }
 
     public void SpawnCoin1(Transform coins1)
     {
         // The coin is placed 10 units above and 15 units ahead on z.
-        GameObject animobj = Instantiate(mycoins1, new Vector3(coins1.position.x, coins1.position.y + 10,
+        Instantiate(mycoins1, new Vector3(coins1.position.x, coins1.position.y + 10,
                                             coins1.position.z+15), coins1.rotation);
     }
     private void LevelSelection()
     {
         // The level number must be 1 or more. Level 0 gives index -1 here and in the material
         // arrays, which throws.
-        GameObject coinsprefab = Instantiate(coinlevelprefab[level-1]);
+        Instantiate(coinlevelprefab[level-1]);
         GameObject LevelPrefab=GameObject.FindGameObjectWithTag("level");
         for( int i=0;i<skyboxmat.Length;i++)
         {

@@ -7,8 +7,8 @@ public class Loft : MonoBehaviour {
 	// Use this for initialization
 	public void StartMe()
 	{
-		transform.parent.FindChild ("EndPoint").gameObject.GetComponent<MeshRenderer> ().enabled = false;
-		transform.parent.FindChild ("StartPointRenderOnly").gameObject.GetComponent<MeshRenderer> ().enabled = false;
+		transform.parent.FindChild ("EndPoint").GetComponent<MeshRenderer> ().enabled = false;
+		transform.parent.FindChild ("StartPointRenderOnly").GetComponent<MeshRenderer> ().enabled = false;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -20,8 +20,8 @@ public class Loft : MonoBehaviour {
 	{
 		// The new road is placed at the previous road's EndPoint and rotated by its local
 		// rotation.
-		Transform trans = prevLoftStartPoint.transform.FindChild ("EndPoint").gameObject.transform;
-		transform.parent.position = new Vector3 (trans.position.x, trans.position.y, trans.position.z);
+		Transform trans = prevLoftStartPoint.transform.FindChild ("EndPoint");
+		transform.parent.position = trans.position;
 		// The EndPoint is moved out and renamed after the old road's root, so deleting that road
 		// by name removes the marker as well.
 		trans.parent = prevLoftStartPoint.transform.parent;

@@ -38,11 +38,6 @@ namespace Facebook.Unity
 
 	public enum HttpMethod { GET, POST, DELETE }
 
-	public class AccessToken
-	{
-		public static AccessToken CurrentAccessToken { get; internal set; }
-	}
-
 	public static class FB
 	{
 		public static bool IsInitialized { get; private set; }
@@ -53,7 +48,6 @@ namespace Facebook.Unity
 		internal static void Reset ()
 		{
 			IsInitialized = IsLoggedIn = false;
-			AccessToken.CurrentAccessToken = null;
 			NextShareResult = null;
 		}
 
@@ -68,7 +62,6 @@ namespace Facebook.Unity
 		public static void LogInWithReadPermissions (IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
 			IsLoggedIn = true;
-			AccessToken.CurrentAccessToken = new AccessToken ();
 			Debug.Log ("FB.LogInWithReadPermissions: logged in");
 			callback (new Result ());
 		}
