@@ -467,7 +467,6 @@ public class CFX_Demo_RandomDir: MonoBehaviour {
     private void Awake() {
         transform.eulerAngles=new Vector3(Random.Range(min.x,max.x),Random.Range(min.y,max.y),Random.Range(min.z,max.z));
     }
-    public CFX_Demo_RandomDir (){}
 }
 public class CFX_Demo_RandomDirectionTranslate : MonoBehaviour {
     public float speed=30;
