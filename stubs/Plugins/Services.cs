@@ -1,5 +1,5 @@
 // Stand-ins for the ad network (myhezap) and Google Analytics, which log what they were asked,
-// and for the skid-mark mesh component, which keeps the latest marks in a ring and draws nothing.
+// and for the skid-mark mesh component, which counts the marks and draws nothing.
 using UnityEngine;
 
 public class myhezap : MonoBehaviour
@@ -28,27 +28,13 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 public class Skidmarks : MonoBehaviour
 {
 	public int maxMarks = 256;
-	/// <summary>Marks added so far; the ring keeps the latest maxMarks of them.</summary>
+	/// <summary>Marks added so far; their indexes go round a ring of maxMarks.</summary>
 	public int markCount;
-	Vector3[] points, normals;
-	float[] intensities;
-	int[] continues;
 
 	/// <summary>Adds a mark that continues the mark at lastIndex (-1 starts a new strip) and
-	/// returns the new mark's index.</summary>
+	/// returns the new mark's index. Nothing is drawn, so the mark itself is not kept.</summary>
 	public int AddSkidMark (Vector3 pos, Vector3 normal, float intensity, int lastIndex)
 	{
-		if (points == null) {
-			points = new Vector3[maxMarks];
-			normals = new Vector3[maxMarks];
-			intensities = new float[maxMarks];
-			continues = new int[maxMarks];
-		}
-		int index = markCount++ % maxMarks;
-		points [index] = pos;
-		normals [index] = normal;
-		intensities [index] = Mathf.Clamp01 (intensity);
-		continues [index] = lastIndex;
-		return index;
+		return markCount++ % maxMarks;
 	}
 }

@@ -196,7 +196,6 @@ namespace UnityEngine
 		{
 			invokes.Add (new KeyValuePair<string, float[]> (methodName, new[] { Time.time + time, repeatRate }));
 		}
-		public void CancelInvoke () { invokes.Clear (); }
 		public void CancelInvoke (string methodName) { invokes.RemoveAll (i => i.Key == methodName); }
 		public bool IsInvoking (string methodName) { return invokes.Any (i => i.Key == methodName); }
 

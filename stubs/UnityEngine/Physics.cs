@@ -24,14 +24,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Rigidbody : Component
@@ -78,7 +76,7 @@ namespace UnityEngine
 				best = near;
 				Vector3 n = Vector3.zero;
 				if (axis == 0) n.x = -Math.Sign (da [0]); else if (axis == 1) n.y = -Math.Sign (da [1]); else n.z = -Math.Sign (da [2]);
-				hitInfo = new RaycastHit { point = origin + dir * near, normal = box.transform.rotation * n, distance = near, collider = box };
+				hitInfo = new RaycastHit { point = origin + dir * near, normal = box.transform.rotation * n, collider = box };
 			}
 			return hitInfo.collider != null;
 		}

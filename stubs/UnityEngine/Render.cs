@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity): rendering, sound, effects and editor attributes.
-// Each keeps what is set so that it can be read back, and draws or plays nothing.
+// Each keeps what the scripts, the host or the tests read back, and draws or plays nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,9 +83,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level;
-		public static void SetQualityLevel (int index) { level = index; }
-		public static int GetQualityLevel () { return level; }
+		public static void SetQualityLevel (int index) { }
 	}
 
 	public class ParticleSystem : Component
@@ -93,7 +91,6 @@ namespace UnityEngine
 		public float duration = 1;
 		public bool enableEmission = true;
 		float playedAt = Time.time;
-		public void Play () { Play (true); }
 		public void Play (bool withChildren)
 		{
 			foreach (ParticleSystem p in withChildren ? GetComponentsInChildren<ParticleSystem> () : new[] { this }) p.playedAt = Time.time;
